@@ -82,7 +82,14 @@ public class InsufficientPowerups : BaseMenu, RewardedVideoListenrer
         }
         // Runs even when nothing was bought, so stats, HUD and counts always end in sync.
         GameManager.Instance.SetStats();
-        GamePlay.Instance.UpdateHUD();
+        if (GamePlay.Instance != null)
+        {
+            GamePlay.Instance.UpdateHUD();
+        }
+        else
+        {
+            Shopping.Instance.UpdateHUD();
+        }
         UpdateStore();
     }
 }

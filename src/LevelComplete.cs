@@ -45,7 +45,7 @@ public class LevelComplete : BaseMenu
 
         // Unlocks the next level only when the level just played is the highest reached; replays
         // of earlier levels unlock nothing.
-        if(GameManager.Instance.currentLevel + 1 >= GameManager.Instance.level){
+        if(GameManager.Instance.currentLevel + 1 >= (GameManager.Instance.currentCategory == 1 ? GameManager.Instance.level : GameManager.Instance.levelTwo)){
             if (GameManager.Instance.currentCategory == 1){
                 GameManager.Instance.level++;
             }

@@ -34,9 +34,8 @@ public class MachineRepair : BaseMenu
     public void RepairNowButtonCallBack()
     {
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.button_Click);
-        // Strict comparison: a player holding exactly the price is sent to the insufficient-coins
-        // popup.
-        if (GameManager.Instance.coins > price)
+        // A player holding exactly the price can repair.
+        if (GameManager.Instance.coins >= price)
         {
             GameManager.Instance.lightbulb.SetActive(true);
             GameManager.Instance.coins -= price;

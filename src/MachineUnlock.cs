@@ -44,8 +44,8 @@ public class MachineUnlock : BaseMenu
 
                 MenuManager.Instance.PushMenu(GameManager.GameState.PurchaseSuccessfulPopup);
 
-                // The machine view is only refreshed when the category is 0.
-                if (GameManager.Instance.currentCategory == 0)
+                // The machine view is refreshed on the checkout screen, category 1.
+                if (GameManager.Instance.currentCategory == 1)
                 {
                     GamePlay.Instance.UpdateMachineStatus();
                 }
@@ -72,7 +72,7 @@ public class MachineUnlock : BaseMenu
                 MenuManager.Instance.PopMenu(); // Remove current unlock popup
 
                 MenuManager.Instance.PushMenu(GameManager.GameState.PurchaseSuccessfulPopup);
-                if (GameManager.Instance.currentCategory == 0)
+                if (GameManager.Instance.currentCategory == 1)
                 {
                     GamePlay.Instance.UpdateMachineStatus();
                 }

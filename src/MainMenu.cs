@@ -172,6 +172,17 @@ public class MainMenu : BaseMenu
         AdmobMediationManager.Instance.initilaizeAds(false);
     }
 
+    public void OnAcceptButtonClicked()
+    {
+        // Stores consent and starts both ad SDKs with it.
+        UnityEngine.PlayerPrefs.SetInt("GDRPEnable", 1);
+        AccetptButton.SetActive(false);
+        AfterAccetpt.SetActive(true);
+        ConsoliAds.Instance.initialize(true);
+        AdmobMediationManager.Instance.initilaizeAds(true);
+        GDPRPopup.SetActive(false);
+    }
+
     public void OnSettingsNoClicked()
     {
         SettingsPopup.SetActive(false);

@@ -24,8 +24,8 @@ public class SaveMe : BaseMenu
     {
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.button_Click);
 
-        // Gameplay state targets GamePlay; any other state is treated as the shopping scene.
-        if (GameManager.Instance.currentState == GameManager.GameState.GamePlay)
+        // The level under this popup decides: GamePlay, else the shopping scene.
+        if (GameManager.Instance.previousState == GameManager.GameState.GamePlay)
         {
             // Needs at least one candy; with none, the insufficient-powerups popup opens over this
             // one and the continue stays pending.
@@ -64,7 +64,7 @@ public class SaveMe : BaseMenu
     {
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.button_Click);
         // Same branching as the candy button, using the ice cream count.
-        if (GameManager.Instance.currentState == GameManager.GameState.GamePlay)
+        if (GameManager.Instance.previousState == GameManager.GameState.GamePlay)
         {
             if (GameManager.Instance.icecreams >= 1)
             {

@@ -239,6 +239,21 @@ public class Shopping : BaseMenu
 
 	public void ItemClick(int itemNumber)
 	{
+		// Only the current customer's items on the shelf take a tap, once each.
+		Button button = OrderController.instance.items[itemNumber].GetComponent<Button>();
+		if (!OrderController.instance.randomList.Contains(itemNumber) || !button.interactable)
+		{
+			return;
+		}
+		SoundManager.Instance.Play_OneShot(SoundManager.Instance.button_Click);
+		OrderController.instance.CheckItem(itemNumber);
+		button.interactable = false;
+		MoveToCart(OrderController.instance.items[itemNumber]);
+		itemCounter--;
+		if (itemCounter == 0)
+		{
+			OrderComplete();
+		}
 	}
 
 	public void MoveToCart(GameObject item)

@@ -15,9 +15,9 @@ public class Store : BaseMenu
 	void Start()
 	{
 		FirebaseAnalytics.LogEvent("Store");
-		// Coming from the previous button slides in the dialogue box, and with upgrades set opens
-		// the machines tab.
-		if (GameManager.Instance.previousState == GameManager.GameState.PreviousButton)
+		// Coming from the main menu slides in the dialogue box, and with upgrades set opens the
+		// machines tab.
+		if (GameManager.Instance.previousState == GameManager.GameState.MainMenu)
 		{
 			dialogueBox.GetComponent<TransitionMove>().enabled = true;
 			if (GameManager.Instance.upgrades)
@@ -191,16 +191,16 @@ public class Store : BaseMenu
 	public void UpdateStuff()
 	{
 		// The game HUD behind the store is refreshed only when the store was opened from the level
-		// screen; category 1 is the shopping mode and 2 the checkout mode.
+		// screen; category 1 is the checkout mode and 2 the shopping mode.
 		if (GameManager.Instance.previousState == GameManager.GameState.TargetScreen)
 		{
 			GameManager.Instance.SetStats();
 
-			if (GameManager.Instance.currentCategory == 1)
+			if (GameManager.Instance.currentCategory == 2)
 			{
 				Shopping.Instance.UpdateHUD();
 			}
-			else if (GameManager.Instance.currentCategory == 2)
+			else if (GameManager.Instance.currentCategory == 1)
 			{
 				GamePlay.Instance.UpdateHUD();
 				GamePlay.Instance.UpdateMachineStatus();

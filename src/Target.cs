@@ -182,9 +182,10 @@ public class Target : BaseMenu {
 
 
         }
-        // Saved and the HUD refreshed even when the purchase failed.
+        // Saved and the HUD refreshed even when the purchase failed, which pushed a popup over this
+        // screen, so the level is told by which screen is open.
         GameManager.Instance.SetStats();
-        if (GameManager.Instance.previousState == GameManager.GameState.GamePlay)
+        if (GamePlay.Instance != null)
         {
             GamePlay.Instance.UpdateHUD();
         }
