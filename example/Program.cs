@@ -65,18 +65,25 @@ public static class Program
 	}
 
 	// A tap on a button wired to the method, or an animation event of that name: on the menu on
-	// top when it has the method, else on the newest active object that has it.
+	// top when it has the method, else on the newest active object that is no menu and has it.
+	// A covered menu, and a level button that the level selection leaves locked, take no tap.
 	static void Tap(string method, object[] args)
 	{
 		string top = GameManager.Instance.currentState.ToString();
 		IEnumerable<GameObject> live = Engine.Objects.Reverse().Where(o => o.activeInHierarchy);
-		foreach (GameObject o in live.Where(o => o.name == top).Concat(live))
+		foreach (GameObject o in live.Where(o => o.name == top).Concat(live.Where(o => !Engine.ComponentsOf(o).OfType<BaseMenu>().Any())))
 		{
 			foreach (Component c in Engine.ComponentsOf(o))
 			{
 				MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance);
 				if (m != null && m.GetParameters().Length == args.Length)
 				{
+					LevelSelection levels = c as LevelSelection;
+					if (levels != null && method == "SelectLevelButtonCallBack" && (int)args[0] >= levels.levelNumber)
+					{
+						Console.WriteLine("level " + ((int)args[0] + 1) + " is locked");
+						return;
+					}
 					m.Invoke(c, args);
 					return;
 				}

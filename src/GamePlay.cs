@@ -64,8 +64,9 @@ public class GamePlay : BaseMenu
 			Time.timeScale = 0;
 			MenuManager.Instance.PushMenu(GameManager.GameState.MachineRepairPopup);
 		}
-		// After a shopping round the checkout follows with no target screen, so play starts here.
-		if (GameManager.Instance.currentCategory == 2)
+		// With no menu opened over the level (a shopping round is followed by the checkout alone,
+		// with no target screen), play starts here.
+		if (GameManager.Instance.currentState == GameManager.GameState.GamePlay)
 		{
 			Play();
 		}

@@ -22,6 +22,11 @@ public class MenuManager : MonoBehaviour
 
 	public void PushMenu(GameManager.GameState state)
 	{
+		// The main menu is the root: every open menu closes under it.
+		while (state == GameManager.GameState.MainMenu && Menus.Count > 0)
+		{
+			PopMenu();
+		}
 		// A menu is open once at most, and one level screen at a time.
 		Close(state);
 		if (state == GameManager.GameState.GamePlay)

@@ -18,7 +18,7 @@ public class ScenarioSelection : BaseMenu
     public void BackButtonCallBack()
     {
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.button_Click);
-        // Pushes the main menu rather than popping, so the stack keeps growing.
+        // Pushing the main menu closes every open menu, so the main menu is left alone on the stack.
         MenuManager.Instance.PushMenu(GameManager.GameState.MainMenu);
     }
 

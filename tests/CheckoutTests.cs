@@ -107,7 +107,7 @@ public class CheckoutTests : GameTest
 		AssertTop(State.TargetScreen);
 		Assert.True(first == null);
 		Assert.Single(Engine.Objects, o => o.name == "GamePlay");
-		Do("PlayButtonCallBack", "PauseButtonCallBack", "HomeButtonCallBack");
+		Do("PlayButtonCallBack", "wait 1.1", "CustomerStandOnCounter", "PauseButtonCallBack", "HomeButtonCallBack", "wait 60");
 		AssertTop(State.MainMenu);
 		Assert.Equal(SoundManager.Instance.mainMenuBGM, SoundManager.Instance.BGM.clip);
 	}
@@ -165,6 +165,7 @@ public class CheckoutTests : GameTest
 	public void BrokenMachinesAreRepairedAtTheirPrice(int levelNumber, int price)
 	{
 		Game.coins = price - 1;
+		Game.level = levelNumber + 1;
 		OpenLevel(1, levelNumber);
 		Do("wait 0.1");
 		AssertTop(State.MachineRepairPopup);
@@ -186,10 +187,12 @@ public class CheckoutTests : GameTest
 	[Fact]
 	public void MachineRepairHomeLeavesTheLevel()
 	{
+		Game.level = 15;
 		OpenLevel(1, 14);
-		Do("wait 0.1", "HomeButtonCallBack");
+		Do("wait 0.1", "HomeButtonCallBack", "wait 60");
 		AssertTop(State.MainMenu);
 		Assert.Equal(1, Time.timeScale);
+		Assert.True(Open<GamePlay>() == null && Open<Target>() == null);
 	}
 
 	[Fact]

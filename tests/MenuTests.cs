@@ -80,19 +80,19 @@ public class MenuTests : GameTest
 		Do("MoreGamesButtonCallBack");
 		Assert.Equal(1, Printed("open https://play.google.com/store/apps/developer?id=Example%20Developer&hl=en"));
 
-		bool quit = false;
-		System.Action onQuit = () => quit = true;
-		Application.quitting += onQuit;
-		Do("QuitButtonCallBack", "YesBtnCallBack");
-		Application.quitting -= onQuit;
-		Assert.True(quit);
-		Assert.Equal(1, Printed("quit"));
-
 		OpenLevel(1, 0);
 		Do("PlayButtonCallBack", "PauseButtonCallBack", "RateUsButtonCallBack", "ResumeButtonCallBack");
 		Do("SettingsButtonCallBack", "RateUsButtonCallBack", "CloseButtonCallBack");
 		Assert.Equal(2, Printed("open market://details?id=com.brilalio.newyear.sale.cashier.fashion"));
 		AssertTop(State.GamePlay);
+
+		bool quit = false;
+		System.Action onQuit = () => quit = true;
+		Application.quitting += onQuit;
+		Do("PauseButtonCallBack", "HomeButtonCallBack", "QuitButtonCallBack", "YesBtnCallBack");
+		Application.quitting -= onQuit;
+		Assert.True(quit);
+		Assert.Equal(1, Printed("quit"));
 	}
 
 	[Fact]
@@ -101,7 +101,7 @@ public class MenuTests : GameTest
 		Do("PlayBtnCallBack", "BackButtonCallBack");
 		Assert.Single(Engine.Objects, o => o.name == "MainMenu");
 		AssertTop(State.MainMenu);
-		Assert.Equal(State.ScenarioSelection, Game.previousState);
+		Assert.Null(Open<ScenarioSelection>());
 		Do("StoreButtonCallBack");
 		Assert.Equal(State.MainMenu, Game.previousState);
 		Do("CloseStore");
@@ -161,9 +161,28 @@ public class MenuTests : GameTest
 		Assert.Equal(3, Game.bags);
 		Assert.True(Customer.Instance.transform.GetChild(0).gameObject.activeSelf);
 
+		Do("PauseButtonCallBack", "HomeButtonCallBack");
 		OpenLevel(2, 0);
 		Do("HomeButtonCallBack");
 		AssertTop(State.MainMenu);
+	}
+
+	[Fact]
+	public void LockedLevelsAndCoveredMenusTakeNoTap()
+	{
+		Do("PlayBtnCallBack", "CategoryButtonCallBack 1", "SelectLevelButtonCallBack 5");
+		AssertTop(State.LevelSelection);
+		Assert.Equal(1, Printed("level 6 is locked"));
+		Do("SelectLevelButtonCallBack 0", "PlayBtnCallBack");
+		AssertTop(State.TargetScreen);
+		Assert.Equal(1, Printed("nothing on screen answers PlayBtnCallBack"));
+
+		Game.level = 21;
+		Do("HomeButtonCallBack");
+		OpenLevel(1, 20);
+		Do("wait 0.1", "PlayButtonCallBack");
+		AssertTop(State.MachineUnlockPopup);
+		Assert.Equal(1, Printed("nothing on screen answers PlayButtonCallBack"));
 	}
 
 	[Fact]

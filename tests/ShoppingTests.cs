@@ -49,6 +49,26 @@ public class ShoppingTests : GameTest
 	}
 
 	[Fact]
+	public void TheRoundAfterAFailedCheckoutLeadsToACheckoutThatStarts()
+	{
+		OpenLevel(1, 0);
+		Do("PlayButtonCallBack", "wait 1.1", "CustomerStandOnCounter", "wait 70", "CloseButtonCallBack", "NextLevelButtonCallBack");
+		Do("PlayButtonCallBack", "wait 1.1");
+		for (int customer = 0; customer < 2; customer++)
+		{
+			Do("CustomerStandOnCounter");
+			foreach (int item in Wanted())
+			{
+				Do("ItemClick " + item);
+			}
+			Do("NextCustomerAppear");
+		}
+		Do("wait 1.1");
+		AssertTop(State.GamePlay);
+		Assert.True(Customer.Instance.transform.GetChild(0).gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void OnlyTheCustomersItemsTakeATapOnceEach()
 	{
 		OpenLevel(2, 0);

@@ -6,18 +6,15 @@ namespace UnityEngine
         public float volume { get; set; } = 1;
         public AudioClip clip { get; set; }
         public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip clip) { }
     }
 
     public class Animation : Behaviour
     {
-        // Not Unity API: the clip last played and not stopped, for a host to show.
-        public string Playing { get; private set; }
-        public void Play(string animation) => Playing = animation;
-        public void Stop() => Playing = null;
+        public void Play(string animation) { }
+        public void Stop() { }
     }
 
     public class Camera : Behaviour { }

@@ -16,7 +16,6 @@ namespace UnityEngine
         MethodInfo Need(string methodName) => Engine.Method(GetType(), methodName) ?? throw new MissingMethodException(GetType().Name, methodName);
 
         public Coroutine StartCoroutine(string methodName) => Begin((IEnumerator)Engine.Call(Need(methodName), this), methodName);
-        public Coroutine StartCoroutine(IEnumerator routine) => Begin(routine, null);
 
         // As in Unity, an inactive object starts no coroutine; the first step runs at once.
         Coroutine Begin(IEnumerator e, string name)

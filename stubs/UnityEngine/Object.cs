@@ -46,8 +46,6 @@ namespace UnityEngine
         internal List<GameObject> owned;
         internal bool placeholder;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -143,8 +141,6 @@ namespace UnityEngine
             get => up == null ? localPosition : up.position + localPosition;
             set => localPosition = up == null ? value : value - up.position;
         }
-
-        public int childCount => children.Count;
 
         public Transform GetChild(int index)
         {
