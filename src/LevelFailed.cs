@@ -81,12 +81,16 @@ public class LevelFailed : BaseMenu
     public void NextLevelButtonCallBack()
     {
         GameManager.Instance.lightbulb.SetActive(true);
+        OrderController.instance.ClearList();
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.button_Click);
         MenuManager.Instance.PopMenu(); // Remove current failed screen
-        // Advances the level counter before the shopping scene is pushed, so that scene sees the
-        // new value.
-        GameManager.Instance.level++;
-        MenuManager.Instance.PushMenu(GameManager.GameState.Shopping);
+        // Advances the current level before the category's scene is pushed, so that scene sees the
+        // new value; nothing is unlocked without a win, and a category's last level is played again.
+        if (GameManager.Instance.currentLevel % 60 < 59)
+        {
+            GameManager.Instance.currentLevel++;
+        }
+        MenuManager.Instance.PushMenu(GameManager.Instance.currentCategory == 1 ? GameManager.GameState.GamePlay : GameManager.GameState.Shopping);
         MenuManager.Instance.PushMenu(GameManager.GameState.TargetScreen);
     }
 }

@@ -76,7 +76,6 @@ public class MachineRepair : BaseMenu
     public void BuyCoinsButtonCallBack()
     {
         SoundManager.Instance.Play_OneShot(SoundManager.Instance.button_Click);
-        SoundManager.Instance.Play_OneShot(SoundManager.Instance.button_Click);
         MenuManager.Instance.PushMenu(GameManager.GameState.Store);
     }
 

@@ -138,9 +138,9 @@ public class OrderController : MonoBehaviour {
 	{
 		transform.GetChild(orderActive).GetComponent<OrderDragable>().enabled = true;
 		transform.GetChild(orderActive).GetComponent<TransitionScale>().enabled = true;
-		// orderActive is overwritten with lastOrderNumber, which PrepareOrder compares against on
-		// the next order.
-		orderActive = lastOrderNumber;
+		// lastOrderNumber keeps this order's item, which PrepareOrder compares against on the next
+		// order.
+		lastOrderNumber = orderActive;
 	}
 
 	public void PrepareItems(int n)

@@ -299,11 +299,11 @@ public class Shopping : BaseMenu
 			{
 				SoundManager.Instance.loop.Stop();
 				SoundManager.Instance.Play_OneShot(SoundManager.Instance.icecream);
-				candyButton.GetComponent<TransitionScale>().enabled = false;
+				icecreamButton.GetComponent<TransitionScale>().enabled = false;
 				starBurst.SetActive(true);
 				if (tutorial == 1)
 				{
-					tutCandy.SetActive(false);
+					tutIcecream.SetActive(false);
 				}
 				GameManager.Instance.icecreams--;
 				// Ice cream refills the bar completely.
@@ -324,7 +324,7 @@ public class Shopping : BaseMenu
 			{
 				SoundManager.Instance.loop.Stop();
 				SoundManager.Instance.Play_OneShot(SoundManager.Instance.candy);
-				icecreamButton.GetComponent<TransitionScale>().enabled = false;
+				candyButton.GetComponent<TransitionScale>().enabled = false;
 				starBurst.SetActive(true);
 				GameManager.Instance.candies--;
 				if (tutorial == 1)

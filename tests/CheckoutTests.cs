@@ -155,7 +155,12 @@ public class CheckoutTests : GameTest
 		MenuManager.Instance.PushMenu(State.LevelFailed);
 		Do("NextLevelButtonCallBack");
 		AssertTop(State.TargetScreen);
-		Assert.Equal(State.Shopping, Game.previousState);
+		Assert.Equal(State.GamePlay, Game.previousState);
+		Assert.Equal(new[] { 1, 3 }, new[] { Game.currentLevel, Game.level });
+		Game.currentLevel = 59;
+		MenuManager.Instance.PushMenu(State.LevelFailed);
+		Do("NextLevelButtonCallBack");
+		Assert.Equal(59, Game.currentLevel);
 	}
 
 	[Theory]

@@ -49,20 +49,25 @@ public class ShoppingTests : GameTest
 	}
 
 	[Fact]
-	public void TheRoundAfterAFailedCheckoutLeadsToACheckoutThatStarts()
+	public void AFailedShoppingLevelLeadsToTheNextWhoseCheckoutStarts()
 	{
-		OpenLevel(1, 0);
+		OpenLevel(2, 0);
 		Do("PlayButtonCallBack", "wait 1.1", "CustomerStandOnCounter", "wait 70", "CloseButtonCallBack", "NextLevelButtonCallBack");
+		Assert.Equal(new[] { 61, 61 }, new[] { Open<Shopping>().level, Game.levelTwo });
 		Do("PlayButtonCallBack", "wait 1.1");
+		List<int> shopped = new List<int>();
 		for (int customer = 0; customer < 2; customer++)
 		{
 			Do("CustomerStandOnCounter");
-			foreach (int item in Wanted())
+			int[] wanted = Wanted();
+			shopped.AddRange(wanted);
+			foreach (int item in wanted)
 			{
 				Do("ItemClick " + item);
 			}
 			Do("NextCustomerAppear");
 		}
+		Assert.Equal(shopped, OrderController.orderList);
 		Do("wait 1.1");
 		AssertTop(State.GamePlay);
 		Assert.True(Customer.Instance.transform.GetChild(0).gameObject.activeSelf);
